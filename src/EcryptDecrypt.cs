@@ -122,7 +122,7 @@ namespace NFCSmartTool
             System.Xml.XmlDocument xmldoc = new System.Xml.XmlDocument();
             try
             {
-                xmldoc.LoadXml(XmlToString("modellib.hep"));
+                xmldoc.LoadXml(XmlToString("modellib.vellanex"));
                 foreach (System.Xml.XmlNode node in xmldoc.SelectSingleNode("//LIST").ChildNodes)
                 {
                     if (node.SelectSingleNode("NAME").InnerText.Equals(name))

@@ -399,7 +399,7 @@ namespace NFCSmartTool
                 rootEle.AppendChild(xecEle);
 
                 string strXml = xmlDoc.InnerXml;
-                string encryptedXml = new string(crypto.Encrypt(strXml, "XML_SALT_PLACEHOLDER"));
+                string encryptedXml = new string(crypto.Encrypt(strXml, "3609"));
 
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.Title = "Save file";
