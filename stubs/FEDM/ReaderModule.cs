@@ -92,15 +92,6 @@ namespace FEDM.Core.ReaderHandler
         {
             get { return strName ?? ""; }
         }
-
-        internal int CheckConnected()
-        {
-            if (strName == null)
-            {
-                throw new InvalidOperationException("The reader is not connected.");
-            }
-            return 0;
-        }
     }
 
     public class InfoGroup
@@ -171,7 +162,7 @@ namespace FEDM.Core.ReaderHandler
 
         public int SendProtocol(byte command)
         {
-            return port.CheckConnected();
+            return port.IsConnected() ? 0 : TH_Base.ERROR;
         }
 
         /// <summary>
@@ -181,8 +172,7 @@ namespace FEDM.Core.ReaderHandler
         public int SendProtocol(byte command, string request, out string reply)
         {
             reply = "";
-            port.CheckConnected();
-            if (command != 0xB0 || !request.StartsWith("2401"))
+            if (!port.IsConnected() || command != 0xB0 || !request.StartsWith("2401"))
             {
                 return TH_Base.ERROR;
             }
@@ -225,7 +215,10 @@ namespace FEDM.Core.ReaderHandler
         /// </summary>
         public Dictionary<string, TH_Base> Inventory(bool all, byte mode, byte antennas)
         {
-            reader.IPort.CheckConnected();
+            if (!reader.IPort.IsConnected())
+            {
+                throw new InvalidOperationException("The reader is not connected.");
+            }
             Dictionary<string, TH_Base> tags = new Dictionary<string, TH_Base>();
             foreach (TagFile tag in TagFile.InField())
             {

@@ -22,11 +22,7 @@ namespace NFCSmartTool.Tests
             using (Server server = new Server(new Version(RUNNING.Major, RUNNING.Minor + 1), true))
             using (App app = new App("ID CPR30.xx"))
             {
-                app.Do(() =>
-                {
-                    app.Invoke("btnUpdate_Click", EventArgs.Empty);
-                    app.WaitFor(() => app.Get<Button>("btnUpdate").Enabled);
-                }, App.Yes, App.Folder(app.Field), App.Ok);
+                DownloadInto(app);
 
                 Assert.StartsWith("The program download is complete", app.Messages[2]);
                 Assert.Equal("new version", File.ReadAllText(Path.Combine(app.Field, "NFCSmartTool.zip")));
@@ -50,11 +46,7 @@ namespace NFCSmartTool.Tests
             using (Server server = new Server(new Version(RUNNING.Major + 1, 0), false))
             using (App app = new App("ID CPR30.xx"))
             {
-                app.Do(() =>
-                {
-                    app.Invoke("btnUpdate_Click", EventArgs.Empty);
-                    app.WaitFor(() => app.Get<Button>("btnUpdate").Enabled);
-                }, App.Yes, App.Folder(app.Field), App.Ok);
+                DownloadInto(app);
 
                 Assert.StartsWith("The file download failed", app.Messages[2]);
                 Assert.Equal("Fail", app.Text("labResult"));
@@ -73,6 +65,19 @@ namespace NFCSmartTool.Tests
                 Assert.True(app.Get<Button>("btnUpdate").Enabled);
                 Assert.True(app.Get<TabControl>("tabControl1").Enabled);
             }
+        }
+
+        /// <summary>
+        /// Presses the update button, agrees to the download into the app's field folder and waits
+        /// for the download's message.
+        /// </summary>
+        private static void DownloadInto(App app)
+        {
+            app.Do(() =>
+            {
+                app.Invoke("btnUpdate_Click", EventArgs.Empty);
+                app.WaitFor(() => app.Get<Button>("btnUpdate").Enabled);
+            }, App.Yes, App.Folder(app.Field), App.Ok);
         }
 
         /// <summary>
