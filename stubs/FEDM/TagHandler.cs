@@ -53,11 +53,13 @@ namespace FEDM.Core.TagHandler
         public class SystemInfo
         {
             public byte icReference;
-            internal bool bIcReference;
 
+            /// <summary>
+            /// The stand-in's tags always report their IC reference.
+            /// </summary>
             public bool IsValidICReference()
             {
-                return bIcReference;
+                return true;
             }
         }
 
@@ -69,7 +71,6 @@ namespace FEDM.Core.TagHandler
         {
             info = new SystemInfo();
             info.icReference = Load().IcReference;
-            info.bIcReference = true;
             return 0;
         }
 
