@@ -1260,26 +1260,26 @@ namespace NFCSmartTool
                         // Frames 21 16 to 21 19 write blocks 0x16–0x19, the same blocks GetPhyCool
                         // to GetPhyWarm read.
                         string val_current = (1000000 / data.IntPhyCool).ToString("X").PadLeft(8, '0');
-                        if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022116" + val_current), val_reply)
-                            && reader.CheckCr95hfReply(val_reply) == false)
+                        if (0 != CR95HFDll_SendReceive(Encoding.Default.GetBytes("022116" + val_current), val_reply)
+                            || reader.CheckCr95hfReply(val_reply) == false)
                         {
                             return false;
                         }
                         val_current = (1000000 / data.IntCool).ToString("X").PadLeft(8, '0');
-                        if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022117" + val_current), val_reply)
-                            && reader.CheckCr95hfReply(val_reply) == false)
+                        if (0 != CR95HFDll_SendReceive(Encoding.Default.GetBytes("022117" + val_current), val_reply)
+                            || reader.CheckCr95hfReply(val_reply) == false)
                         {
                             return false;
                         }
                         val_current = (1000000 / data.IntWarm).ToString("X").PadLeft(8, '0');
-                        if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022118" + val_current), val_reply)
-                            && reader.CheckCr95hfReply(val_reply) == false)
+                        if (0 != CR95HFDll_SendReceive(Encoding.Default.GetBytes("022118" + val_current), val_reply)
+                            || reader.CheckCr95hfReply(val_reply) == false)
                         {
                             return false;
                         }
                         val_current = (1000000 / data.IntPhyWarm).ToString("X").PadLeft(8, '0');
-                        if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022119" + val_current), val_reply)
-                            && reader.CheckCr95hfReply(val_reply) == false)
+                        if (0 != CR95HFDll_SendReceive(Encoding.Default.GetBytes("022119" + val_current), val_reply)
+                            || reader.CheckCr95hfReply(val_reply) == false)
                         {
                             return false;
                         }
@@ -1395,7 +1395,7 @@ namespace NFCSmartTool
                             {
                                 // Cmd goes in the upper 16 bits and Act in the lower 16: Cmd
                                 // 0x0102 and Act 0x0304 give 01020304.
-                                string str_data = ((data.Cmd[i] << 16) + data.Act[i]).ToString("X").PadLeft(8,'0');
+                                string str_data = ((data.Cmd[i] << 16) + (data.Act[i] & 0xFFFF)).ToString("X").PadLeft(8,'0');
                                 string level = (0x41 + i).ToString("X");
                                 if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("0221" + level + str_data), val_reply))
                                 {
@@ -1424,7 +1424,7 @@ namespace NFCSmartTool
 
                             for (int i = 0; i < 31; i++)
                             { 
-                                str_data = ((data.Cmd[i] << 16) + data.Act[i]).ToString("X").PadLeft(8, '0');
+                                str_data = ((data.Cmd[i] << 16) + (data.Act[i] & 0xFFFF)).ToString("X").PadLeft(8, '0');
                                 string level = (0x41 + i).ToString("X");
                                 if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("0221" + level + str_data), val_reply))
                                 {
@@ -1452,7 +1452,7 @@ namespace NFCSmartTool
 
                                     for (UInt32 i = 0; i < 31; i++)
                                     {
-                                        val_data = (data.Cmd[i] << 16) + data.Act[i];
+                                        val_data = (data.Cmd[i] << 16) + (data.Act[i] & 0xFFFF);
                                         level = 0x41 + i;
 
                                         if (!WriteMultipleBlocks(tag, level, 1, 4, BitConverter.GetBytes(val_data)))
@@ -1467,7 +1467,7 @@ namespace NFCSmartTool
 
                                     for (UInt32 i = 0; i < 31; i++)
                                     {
-                                        val_data = (data.Cmd[i] << 16) + data.Act[i];
+                                        val_data = (data.Cmd[i] << 16) + (data.Act[i] & 0xFFFF);
                                         level = 0x41 + i;
                                         if (!WriteMultipleBlocks(tag, level, 1, 4, BitConverter.GetBytes(val_data)))
                                             return false;

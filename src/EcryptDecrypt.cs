@@ -134,7 +134,7 @@ namespace NFCSmartTool
             }
             catch (Exception)
             {
-                strResult = " NONE";
+                strResult = "NONE";
             }
             return strResult;
         }

@@ -1632,6 +1632,9 @@ namespace NFCSmartTool
         private void dataGridView1_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             // Column 1 is the ACT column of the compensation table.
+            // The grid reuses its editing control, so the handler is removed before it is added
+            // again for an ACT cell.
+            e.Control.KeyPress -= new KeyPressEventHandler(TextBoxDec_KeyPress);
             if (dataGridView1.CurrentCell.ColumnIndex == 1)
                 e.Control.KeyPress += new KeyPressEventHandler(TextBoxDec_KeyPress);
         }
@@ -1800,7 +1803,7 @@ namespace NFCSmartTool
                 if (bMultiTag)
                 {
                     chkBox.Enabled = true;
-                    txtBox.Enabled = true;
+                    txtBox.Enabled = chkBox.Checked;
                 }
                 timer.Stop();
                 bStart = false;
@@ -1997,10 +2000,15 @@ namespace NFCSmartTool
 
             timer.Stop();
 
+            int intDelay;
             if (WriteToDriver(modelData, driverData, false))
             {
-                // txtDelay_Leave keeps this between 3000 and 100000 ms.
-                timer.Interval = Convert.ToInt32(txtDelay.Text);
+                // txtDelay stays editable while writing, so text not yet checked by txtDelay_Leave
+                // (empty, or outside 3000..100000 ms) waits the 4000 ms default.
+                if (int.TryParse(txtDelay.Text, out intDelay) && (intDelay >= 3000) && (intDelay <= 100000))
+                    timer.Interval = intDelay;
+                else
+                    timer.Interval = 4000;
             }
             else
             {

@@ -229,8 +229,8 @@ namespace NFCSmartTool
 
         /// <summary>
         /// The FEIG reader is tried first, then the CR95HF. A FEIG reader with an unrecognised name
-        /// returns false without trying the CR95HF. The out value, strName and bMultiTags are set
-        /// on every path.
+        /// returns false without trying the CR95HF, and so does one whose configuration fails. The
+        /// out value, strName and bMultiTags are set on every path.
         /// </summary>
         public bool IsReaderConneted(out ConstantsDefine.MANUFACTUR mANUFACTUR)
         {
@@ -241,19 +241,17 @@ namespace NFCSmartTool
                 String readerName = reader.IInfo.GetReaderName();
                 if (readerName.Contains("ID CPR30.xx"))
                 {                    
-                    InitializeCPR30();
+                    done = InitializeCPR30();
                     bMultiTags = false;
-                    done = true;
                     strName = readerName;
                     mANUFACTUR = ConstantsDefine.MANUFACTUR.FEIG_CPR30;
                 }
                 else if (readerName.Contains("ID ISC.LR1002"))
                 {
-                    InitializeLR1002();
+                    done = InitializeLR1002();
                     // bMultiTags is true only for this reader. TagInventory relies on it to accept
                     // tag counts other than one.
                     bMultiTags = true;
-                    done = true;
                     strName = readerName;
                     mANUFACTUR = ConstantsDefine.MANUFACTUR.FEIG_LR1002;
                 }

@@ -112,8 +112,11 @@ namespace NFCSmartTool.Tests
                 app.Get<NumericUpDown>("numCurrent").Value = 400;
                 app.Call("btnAuto_Click");
 
+                app.Get<TextBox>("txtDelay").Text = "";
                 app.Call("timer_Tick_1");
                 Assert.Equal("00000190", app.Block("dali", 0));
+                Assert.True(app.Get<Timer>("timer").Enabled);
+                Assert.Equal(4000, app.Get<Timer>("timer").Interval);
                 app.SetTag("dali", "0", "00000000");
                 app.Call("timer_Tick_1");
                 Assert.Equal("00000190", app.Block("dali", 0));
