@@ -2000,9 +2000,9 @@ namespace NFCSmartTool
 
             timer.Stop();
 
-            int intDelay;
             if (WriteToDriver(modelData, driverData, false))
             {
+                int intDelay;
                 // txtDelay stays editable while writing, so text not yet checked by txtDelay_Leave
                 // (empty, or outside 3000..100000 ms) waits the 4000 ms default.
                 if (int.TryParse(txtDelay.Text, out intDelay) && (intDelay >= 3000) && (intDelay <= 100000))
