@@ -90,7 +90,7 @@ namespace NFCSmartTool
                         // Every listed tag is read. A tag that is not ISO 15693, or that fails to
                         // read, ends the call with false. With several tags, the last one's ID
                         // stays in data; with no tags, result stays false.
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if(tag is TH_ISO15693)
                             { 
@@ -147,7 +147,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -195,7 +195,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -244,7 +244,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -289,7 +289,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -338,7 +338,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -383,7 +383,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -428,7 +428,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -473,7 +473,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -544,7 +544,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -623,7 +623,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -707,7 +707,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     { 
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -825,7 +825,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -880,7 +880,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -926,7 +926,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -973,7 +973,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -1017,7 +1017,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -1158,7 +1158,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -1288,7 +1288,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -1342,7 +1342,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {
@@ -1439,7 +1439,7 @@ namespace NFCSmartTool
                     }
                     else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
-                        foreach (TH_Base tag in reader.TagList1.Values)
+                        foreach (TH_Base tag in reader.TagList.Values)
                         {
                             if (tag is TH_ISO15693)
                             {

@@ -2064,11 +2064,11 @@ namespace NFCSmartTool
 
             if (enumManufacture == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
-                iddList.Add(nfcReader.TagID1);
+                iddList.Add(nfcReader.TagID);
             }
             else if ((enumManufacture == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (enumManufacture == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
             {
-                foreach (FEDM.Core.TagHandler.TH_Base th in nfcReader.TagList1.Values)
+                foreach (FEDM.Core.TagHandler.TH_Base th in nfcReader.TagList.Values)
                 {
                     iddList.Add(th.GetIDD());
                 }

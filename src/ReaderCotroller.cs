@@ -35,10 +35,10 @@ namespace NFCSmartTool
         }
 
         //Tag List
-        private Dictionary<String, TH_Base> TagList;
-        public Dictionary<String, TH_Base> TagList1
+        private Dictionary<String, TH_Base> tagList;
+        public Dictionary<String, TH_Base> TagList
         {
-            get { return TagList; }
+            get { return tagList; }
         }
 
         //Reader
@@ -50,11 +50,11 @@ namespace NFCSmartTool
 
 
         //Tag ID
-        private string TagID="";
-        public string TagID1 
+        private string tagID="";
+        public string TagID 
         {
-            get { return TagID; }
-            set { TagID = value; }
+            get { return tagID; }
+            set { tagID = value; }
         }
 
         //Properties End
@@ -102,10 +102,10 @@ namespace NFCSmartTool
             {
             }
 
-            if (TagList != null)
+            if (tagList != null)
             {
-                TagList.Clear();
-                TagList= null;
+                tagList.Clear();
+                tagList= null;
             }
 
             reader = null;
@@ -444,15 +444,15 @@ namespace NFCSmartTool
                             // TagID is built from reply characters 8–23 with the byte pairs in
                             // reverse order. Example: "0102030405060708" there gives
                             // "0807060504030201".
-                            TagID = "";
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(22, 2);
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(20, 2);
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(18, 2);
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(16, 2);
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(14, 2);
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(12, 2);
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(10, 2);
-                            TagID += Encoding.Default.GetString(recvBtyeT).Substring(8, 2);
+                            tagID = "";
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(22, 2);
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(20, 2);
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(18, 2);
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(16, 2);
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(14, 2);
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(12, 2);
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(10, 2);
+                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(8, 2);
                             done = true;
                         }
                     }
@@ -462,7 +462,7 @@ namespace NFCSmartTool
                 try
                 {
                     reader.ICmd.SendProtocol((byte)105);
-                    TagList = reader.ITag.Inventory(true,
+                    tagList = reader.ITag.Inventory(true,
                                                             (byte)0,
                                                             (byte)1);
                     // Readers other than LR1002 need exactly one tag. LR1002 needs exactly number
@@ -470,17 +470,17 @@ namespace NFCSmartTool
                     // multi is set with number 0.
                     if (!bMultiTags)
                     {
-                        if (TagList.Count == 1)//for single mode
+                        if (tagList.Count == 1)//for single mode
                             done = true;
                     } else 
                     {
                         if (multi)            //for multi mode, check number of tags
                         {
-                            if (TagList.Count == number) 
+                            if (tagList.Count == number) 
                             {
                                 done = true;
                             }                        
-                        }else if (TagList.Count == 1)
+                        }else if (tagList.Count == 1)
                             done = true;
                     }
                 }
@@ -524,7 +524,7 @@ namespace NFCSmartTool
                 try
                 {
                     FEDM.Core.TagHandler.TH_ISO15693.SystemInfo si;
-                    foreach (TH_Base th in TagList.Values)
+                    foreach (TH_Base th in tagList.Values)
                     {
                         if (th is TH_ISO15693)
                         {
@@ -647,7 +647,7 @@ namespace NFCSmartTool
             {
                 try
                 {
-                    foreach (TH_Base th in TagList.Values)
+                    foreach (TH_Base th in tagList.Values)
                     {
                         if (th is TH_ISO15693)
                         {
