@@ -55,7 +55,7 @@ namespace NFCSmartTool
         /// Reads the 16-byte driver ID from blocks 60–63 into data.StrID as 32 hex characters. It
         /// must run before IsAplusDT8 and CheckID, which both match against StrID.
         /// </summary>
-        private bool GetID(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetID(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[80];
@@ -66,7 +66,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         // Frame 23 3C 03 is Read Multiple Blocks from block 0x3C (60). The count
                         // byte is the number of blocks minus one, so 03 asks for four blocks: the
@@ -85,7 +85,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         // Every listed tag is read. A tag that is not ISO 15693, or that fails to
                         // read, ends the call with false. With several tags, the last one's ID
@@ -125,7 +125,7 @@ namespace NFCSmartTool
         /// Reads block 0 into IntCurrent1. The other single-value getters follow the same pattern
         /// with their own blocks: 1, 32, 33 and 22–25.
         /// </summary>
-        private bool GetCurrent1(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetCurrent1(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -134,7 +134,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         // Frame 20 00 reads single block 0. The value is the 8 hex characters at
                         // offset 6, first byte most significant: reply data 000001F4 gives 500.
@@ -145,7 +145,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -175,7 +175,7 @@ namespace NFCSmartTool
             return result;
         }
 
-        private bool GetCurrent2(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetCurrent2(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -184,7 +184,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022001"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -193,7 +193,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -224,7 +224,7 @@ namespace NFCSmartTool
         /// Block 0x21 (33) holds the minimum current; block 0x20 (32), read by GetMaxCurrent, holds
         /// the maximum.
         /// </summary>
-        private bool GetMinCurrent(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetMinCurrent(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -233,7 +233,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022021"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -242,7 +242,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -269,7 +269,7 @@ namespace NFCSmartTool
             return result;
         }
 
-        private bool GetMaxCurrent(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetMaxCurrent(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -278,7 +278,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022020"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -287,7 +287,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -318,7 +318,7 @@ namespace NFCSmartTool
         /// Blocks 22–25 (0x16–0x19) hold PhyCool, Cool, Warm and PhyWarm in that order; SetColor
         /// writes the same four blocks.
         /// </summary>
-        private bool GetPhyCool(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetPhyCool(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -327,7 +327,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022016"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -336,7 +336,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -363,7 +363,7 @@ namespace NFCSmartTool
             return result;
         }
 
-        private bool GetCool(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetCool(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -372,7 +372,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022017"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -381,7 +381,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -408,7 +408,7 @@ namespace NFCSmartTool
             return result;
         }
 
-        private bool GetWarm(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetWarm(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -417,7 +417,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022018"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -426,7 +426,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -453,7 +453,7 @@ namespace NFCSmartTool
             return result;
         }
 
-        private bool GetPhyWarm(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetPhyWarm(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -462,7 +462,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022019"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -471,7 +471,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -502,7 +502,7 @@ namespace NFCSmartTool
         /// Block 26 (0x1A) holds one flag per byte. Only the exact value 1 counts as set; 0, 0xFF
         /// or anything else takes the else branch.
         /// </summary>
-        private bool GetOptionByte(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetOptionByte(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -511,7 +511,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("02201A"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -542,7 +542,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -594,7 +594,7 @@ namespace NFCSmartTool
         /// Block 21 (0x15): only bytes 2 and 3 are used, for BColorRange and BProfessional.
         /// IsWideColorRange reads this block again just before a colour write.
         /// </summary>
-        private bool GetOptionByte2(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetOptionByte2(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -603,7 +603,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022015"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -621,7 +621,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -663,7 +663,7 @@ namespace NFCSmartTool
         /// each with Cmd in the upper two bytes and Act in the lower two. Cmd and Act must hold at
         /// least 31 items.
         /// </summary>
-        private bool GetAplusDT8(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool GetAplusDT8(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -672,7 +672,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022040"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -705,7 +705,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     { 
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -758,37 +758,37 @@ namespace NFCSmartTool
         /// failure keep their new values. GetID comes first because IsAplusDT8 tests the ID it
         /// stores.
         /// </summary>
-        public bool GetDriverData(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        public bool GetDriverData(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = true;
 
-            if (!GetID(mANUFACTUR, data))
+            if (!GetID(manufacturer, data))
                 return false;
-            if (!GetCurrent1(mANUFACTUR, data))
+            if (!GetCurrent1(manufacturer, data))
                 return false;
-            if (!GetCurrent2(mANUFACTUR, data))
+            if (!GetCurrent2(manufacturer, data))
                 return false;
-            if (!GetMinCurrent(mANUFACTUR, data))
+            if (!GetMinCurrent(manufacturer, data))
                 return false;
-            if (!GetMaxCurrent(mANUFACTUR, data))
+            if (!GetMaxCurrent(manufacturer, data))
                 return false;
-            if (!GetPhyCool(mANUFACTUR, data))
+            if (!GetPhyCool(manufacturer, data))
                 return false;
-            if (!GetCool(mANUFACTUR, data))
+            if (!GetCool(manufacturer, data))
                 return false;
-            if (!GetWarm(mANUFACTUR, data))
+            if (!GetWarm(manufacturer, data))
                 return false;
-            if (!GetPhyWarm(mANUFACTUR, data))
+            if (!GetPhyWarm(manufacturer, data))
                 return false;
-            if (!GetOptionByte(mANUFACTUR, data))
+            if (!GetOptionByte(manufacturer, data))
                 return false;
-            if (!GetOptionByte2(mANUFACTUR, data))
+            if (!GetOptionByte2(manufacturer, data))
                 return false;
             // The dimming table is read only for IDs that contain an entry of APLUSDT8_LIST.
             // Otherwise BAplusDT8, the table size, the interval, Cmd and Act keep whatever data
             // already held.
             if(IsAplusDT8(data.StrID))
-                if (!GetAplusDT8(mANUFACTUR, data))
+                if (!GetAplusDT8(manufacturer, data))
                     return false;
             return result;
         }
@@ -797,7 +797,7 @@ namespace NFCSmartTool
         /// Re-reads the ID from the tag now in the field and compares it with data.StrID from the
         /// earlier read. WriteData calls this before any write and stops when it returns false.
         /// </summary>
-        private bool CheckID(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool CheckID(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[80];
@@ -808,7 +808,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("02233C03"), val_reply)
                             && reader.CheckCr95hfReply(val_reply) == true)
@@ -823,7 +823,7 @@ namespace NFCSmartTool
                                 result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -860,7 +860,7 @@ namespace NFCSmartTool
         /// Writes IntCurrent1 to block 0. The CR95HF frame 21 00 carries the value as 8 hex digits,
         /// most significant first: 500 is sent as 000001F4.
         /// </summary>
-        private bool SetCurrent1(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool SetCurrent1(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -869,7 +869,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         string val_current = data.IntCurrent1.ToString("X").PadLeft(8,'0');
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022100" + val_current), val_reply)
@@ -878,7 +878,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -907,7 +907,7 @@ namespace NFCSmartTool
             return result;
         }
 
-        private bool SetCurrent2(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool SetCurrent2(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -915,7 +915,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         string val_current = data.IntCurrent2.ToString("X").PadLeft(8, '0');
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022101" + val_current), val_reply)
@@ -924,7 +924,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -954,7 +954,7 @@ namespace NFCSmartTool
         /// <summary>
         /// Writes block 33 (0x21); SetMaxCurrent writes block 32 (0x20).
         /// </summary>
-        private bool SetMinCurrent(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool SetMinCurrent(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -962,7 +962,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         string val_current = data.IntMinCurrent.ToString("X").PadLeft(8, '0');
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022121" + val_current), val_reply)
@@ -971,7 +971,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -998,7 +998,7 @@ namespace NFCSmartTool
             return result;
         }
 
-        private bool SetMaxCurrent(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool SetMaxCurrent(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -1006,7 +1006,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         string val_current = data.IntMaxCurrent.ToString("X").PadLeft(8, '0');
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("022120" + val_current), val_reply)
@@ -1015,7 +1015,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -1048,7 +1048,7 @@ namespace NFCSmartTool
         /// blocks 248 (0xF8) and 249 (0xF9). For any other IC reference, or a failed read, result
         /// stays false and WriteData stops.
         /// </summary>
-        private bool SetCurrentPWM(ConstantsDefine.MANUFACTUR mANUFACTUR, ModelBase model, DriverData data)
+        private bool SetCurrentPWM(ConstantsDefine.MANUFACTUR manufacturer, ModelBase model, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[80];
@@ -1062,7 +1062,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         // Frame 2B is ISO 15693 Get System Information. Characters 32–33 of the
                         // reply are taken as the IC reference, the same value the FEIG branch gets
@@ -1156,7 +1156,7 @@ namespace NFCSmartTool
                             }
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -1247,7 +1247,7 @@ namespace NFCSmartTool
         /// integer division: 6500 becomes 153, sent as 00000099. A zero value throws
         /// DivideByZeroException, which the catch below turns into false.
         /// </summary>
-        private bool SetColor(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool SetColor(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -1255,7 +1255,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         // Frames 21 16 to 21 19 write blocks 0x16–0x19, the same blocks GetPhyCool
                         // to GetPhyWarm read.
@@ -1286,7 +1286,7 @@ namespace NFCSmartTool
 
                         result = true;
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -1323,7 +1323,7 @@ namespace NFCSmartTool
         /// Writes the option word built in WriteData to block 26 (0x1A), the block GetOptionByte
         /// reads.
         /// </summary>
-        private bool SetStatus(ConstantsDefine.MANUFACTUR mANUFACTUR, UInt32 status)
+        private bool SetStatus(ConstantsDefine.MANUFACTUR manufacturer, UInt32 status)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -1331,7 +1331,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         string val_current = status.ToString("X").PadLeft(8, '0');
                         if (0 == CR95HFDll_SendReceive(Encoding.Default.GetBytes("02211A" + val_current), val_reply)
@@ -1340,7 +1340,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -1371,7 +1371,7 @@ namespace NFCSmartTool
         /// Writes the dimming header to block 64 and the 31 Cmd/Act entries to blocks 65–95. With
         /// BAplusDT8 false the header is all zeros, but the table is still written.
         /// </summary>
-        private bool SetAPlusDT8(ConstantsDefine.MANUFACTUR mANUFACTUR, DriverData data)
+        private bool SetAPlusDT8(ConstantsDefine.MANUFACTUR manufacturer, DriverData data)
         {
             bool result = false;
             Byte[] val_reply = new Byte[50];
@@ -1379,7 +1379,7 @@ namespace NFCSmartTool
             {
                 if (reader != null)
                 {
-                    if (mANUFACTUR == ConstantsDefine.MANUFACTUR.HEP_SANF)
+                    if (manufacturer == ConstantsDefine.MANUFACTUR.HEP_SANF)
                     {
                         if (data.BAplusDT8 == false)
                         {
@@ -1437,7 +1437,7 @@ namespace NFCSmartTool
                             result = true;
                         }
                     }
-                    else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+                    else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
                     {
                         foreach (TH_Base tag in reader.TagList.Values)
                         {
@@ -1494,38 +1494,38 @@ namespace NFCSmartTool
         /// dimming table. IsModelOk and CheckID run before anything is written. The first failure
         /// returns false, and blocks written before it are not restored.
         /// </summary>
-        public bool WriteData(ConstantsDefine.MANUFACTUR mANUFACTUR, ModelBase model, DriverData data, bool show)
+        public bool WriteData(ConstantsDefine.MANUFACTUR manufacturer, ModelBase model, DriverData data, bool show)
         {
             bool result = true;
             if (model.IsModelOk() == false)
                 return false;
             try
             {
-                if (!CheckID(mANUFACTUR, data))
+                if (!CheckID(manufacturer, data))
                     return false;
                 if (model.BDT8)
                 {
                     // Colour values are written only if the tag's own block 21 reports a wide
                     // colour range. Otherwise the whole write stops here, before any current is
                     // written.
-                    if (IsWideColorRange(mANUFACTUR) == true)
+                    if (IsWideColorRange(manufacturer) == true)
                     {
-                        if (!SetColor(mANUFACTUR, data))
+                        if (!SetColor(manufacturer, data))
                             return false;
                     }
                     else
                         return false;
                 }
-                if (!SetCurrent1(mANUFACTUR, data))
+                if (!SetCurrent1(manufacturer, data))
                     return false;
-                if (!SetCurrent2(mANUFACTUR, data))
+                if (!SetCurrent2(manufacturer, data))
                     return false;
-                if (!SetMinCurrent(mANUFACTUR, data))
+                if (!SetMinCurrent(manufacturer, data))
                     return false;
-                if (!SetMaxCurrent(mANUFACTUR, data))
+                if (!SetMaxCurrent(manufacturer, data))
                     return false;
                 // A period of 0 skips the PWM step; && keeps SetCurrentPWM from running at all.
-                if (model.IntPeriod != 0 && !SetCurrentPWM(mANUFACTUR, model, data))
+                if (model.IntPeriod != 0 && !SetCurrentPWM(manufacturer, model, data))
                     return false;
                 // The option word is written only when the model has at least one of these
                 // features.
@@ -1580,14 +1580,14 @@ namespace NFCSmartTool
                     else
                         option |= 0xFF;
 
-                    if(!SetStatus(mANUFACTUR, option))
+                    if(!SetStatus(manufacturer, option))
                         return false;
                 }
 
                 // The dimming table comes last, and only for models with BDT8Plus.
                 if (model.BDT8Plus)
                 {
-                    if(!SetAPlusDT8(mANUFACTUR, data))
+                    if(!SetAPlusDT8(manufacturer, data))
                         return false;
                 }
             }
@@ -1647,11 +1647,11 @@ namespace NFCSmartTool
         /// Reads block 21 fresh into a throwaway DriverData, so the caller's data is left
         /// untouched. A failed read counts as not wide.
         /// </summary>
-        private bool IsWideColorRange(ConstantsDefine.MANUFACTUR mANUFACTUR)
+        private bool IsWideColorRange(ConstantsDefine.MANUFACTUR manufacturer)
         {
             bool result = false;
             DriverData val_data = new DriverData();
-            if (GetOptionByte2(mANUFACTUR, val_data))
+            if (GetOptionByte2(manufacturer, val_data))
             {
                 if (val_data.BColorRange == true)
                     result = true;

@@ -232,7 +232,7 @@ namespace NFCSmartTool
         /// returns false without trying the CR95HF, and so does one whose configuration fails. The
         /// out value, strName and bMultiTags are set on every path.
         /// </summary>
-        public bool IsReaderConneted(out ConstantsDefine.MANUFACTUR mANUFACTUR)
+        public bool IsReaderConneted(out ConstantsDefine.MANUFACTUR manufacturer)
         {
             bool done = false;
             if (CheckFeigReader())
@@ -244,7 +244,7 @@ namespace NFCSmartTool
                     done = InitializeCPR30();
                     bMultiTags = false;
                     strName = readerName;
-                    mANUFACTUR = ConstantsDefine.MANUFACTUR.FEIG_CPR30;
+                    manufacturer = ConstantsDefine.MANUFACTUR.FEIG_CPR30;
                 }
                 else if (readerName.Contains("ID ISC.LR1002"))
                 {
@@ -253,14 +253,14 @@ namespace NFCSmartTool
                     // tag counts other than one.
                     bMultiTags = true;
                     strName = readerName;
-                    mANUFACTUR = ConstantsDefine.MANUFACTUR.FEIG_LR1002;
+                    manufacturer = ConstantsDefine.MANUFACTUR.FEIG_LR1002;
                 }
                 else 
                 {
                     bMultiTags = false;
                     done = false;
                     strName = "Unknow";
-                    mANUFACTUR = ConstantsDefine.MANUFACTUR.NONE;
+                    manufacturer = ConstantsDefine.MANUFACTUR.NONE;
                 }
                 #endregion
             }
@@ -270,7 +270,7 @@ namespace NFCSmartTool
                 bMultiTags = false;
                 done = true;
                 strName = "SANF";
-                mANUFACTUR = ConstantsDefine.MANUFACTUR.VELLANEX_SANF;
+                manufacturer = ConstantsDefine.MANUFACTUR.VELLANEX_SANF;
                 #endregion
             }
             else
@@ -278,7 +278,7 @@ namespace NFCSmartTool
                 bMultiTags = false;
                 done = false;
                 strName = "NONE";
-                mANUFACTUR = ConstantsDefine.MANUFACTUR.NONE;
+                manufacturer = ConstantsDefine.MANUFACTUR.NONE;
             }
             return done;
         }
@@ -408,13 +408,13 @@ namespace NFCSmartTool
         /// Checks by reconnecting, so for FEIG readers every status check closes and reopens the
         /// port. Any other MANUFACTUR value, including NONE, gives false.
         /// </summary>
-        public bool CheckReaderStatus(ConstantsDefine.MANUFACTUR mANUFACTUR) 
+        public bool CheckReaderStatus(ConstantsDefine.MANUFACTUR manufacturer) 
         {
-            if (mANUFACTUR == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
+            if (manufacturer == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
                 return CheckStReader();
             }
-            else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+            else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
             {
                 return CheckFeigReader();
             }
@@ -429,11 +429,11 @@ namespace NFCSmartTool
         /// path, each inventory replaces TagList. A CR95HF failure leaves the previous TagID
         /// unchanged.
         /// </summary>
-        public bool TagInventory(ConstantsDefine.MANUFACTUR mANUFACTUR,bool multi,int number) 
+        public bool TagInventory(ConstantsDefine.MANUFACTUR manufacturer,bool multi,int number) 
         {
             bool done = false;
             byte[] recvBtyeT = new byte[50];
-            if (mANUFACTUR == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
+            if (manufacturer == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
                 if (CR95HFDll_Select(System.Text.Encoding.Default.GetBytes("010D"), recvBtyeT) == 0)
                 {
@@ -457,7 +457,7 @@ namespace NFCSmartTool
                         }
                     }
                 }
-            } else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+            } else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
             {
                 try
                 {
@@ -498,12 +498,12 @@ namespace NFCSmartTool
         /// returns false. A null TagList, before any FEIG inventory, throws inside the try and also
         /// returns false.
         /// </summary>
-        public bool IsTagSupported(ConstantsDefine.MANUFACTUR mANUFACTUR) 
+        public bool IsTagSupported(ConstantsDefine.MANUFACTUR manufacturer) 
         {
             bool done = false;
             byte[] recvBtyeT = new byte[50];
             byte icRef;
-            if (mANUFACTUR == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
+            if (manufacturer == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
                 if (GetIcRefCR95HF(out icRef)) 
                 {
@@ -519,7 +519,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+            else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
             {
                 try
                 {
@@ -576,9 +576,9 @@ namespace NFCSmartTool
         /// True means valid password or without password
         /// False means the Tag is locked. Unlock needed.
         /// </summary>
-        /// <param name="mANUFACTUR"></param>
+        /// <param name="manufacturer"></param>
         /// <returns></returns>
-        public bool PresentPassword(ConstantsDefine.MANUFACTUR mANUFACTUR)
+        public bool PresentPassword(ConstantsDefine.MANUFACTUR manufacturer)
         {
             // Each supported IC family gets a second password only if the first is rejected. An IC
             // reference outside the listed cases returns false. On FEIG readers every inventoried
@@ -591,7 +591,7 @@ namespace NFCSmartTool
             FEDM.Core.TagHandler.TH_ISO15693.SystemInfo si;
             TH_ISO15693_STM_M24LR64R th_M24LR64R = null;
             TH_ISO15693_STM_ST25DVxxK th_ST25DVxxK = null;
-            if (mANUFACTUR == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
+            if (manufacturer == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
                 if (GetIcRefCR95HF(out icRef))
                 {                    
@@ -643,7 +643,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            else if ((mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
+            else if ((manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30) || (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_LR1002))
             {
                 try
                 {
@@ -683,7 +683,7 @@ namespace NFCSmartTool
                                             // The first password tried for this family depends on
                                             // which FEIG reader is attached. The second one is the
                                             // same for both readers.
-                                            if (mANUFACTUR == ConstantsDefine.MANUFACTUR.FEIG_CPR30)
+                                            if (manufacturer == ConstantsDefine.MANUFACTUR.FEIG_CPR30)
                                             {
                                                 if (th_ST25DVxxK.PresentPassword((byte)1,
                                                     "0105010307000301") == 0u)
