@@ -156,14 +156,14 @@ namespace NFCSmartTool
         public bool CheckStReader()
         {
             bool done = false;
-            byte[] recvBtyeT = new byte[50];
+            byte[] recvBytes = new byte[50];
             try
             {
                 if (CR95HFDLL_USBconnect() == 0)
                 {
                     if (CR95HFDLL_USBhandlecheck() == 0)
                     {
-                        if (CR95HFDll_Echo(recvBtyeT) == 0)
+                        if (CR95HFDll_Echo(recvBytes) == 0)
                         {
                             done = true;
                         }
@@ -185,13 +185,13 @@ namespace NFCSmartTool
         private bool GetIcRefCR95HF(out byte icRef) 
         {
             bool done = false;
-            byte[] recvBtyeT = new byte[50];
+            byte[] recvBytes = new byte[50];
             icRef = 0;
-            if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("022B"), recvBtyeT) == 0)
+            if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("022B"), recvBytes) == 0)
             {
-                if (CheckCr95hfReply(recvBtyeT))
+                if (CheckCr95hfReply(recvBytes))
                 { 
-                    icRef=(byte)System.Convert.ToInt32(System.Text.Encoding.Default.GetString(recvBtyeT).Substring(32, 2), 16);
+                    icRef=(byte)System.Convert.ToInt32(System.Text.Encoding.Default.GetString(recvBytes).Substring(32, 2), 16);
                     done = true;
                 }
             }
@@ -432,27 +432,27 @@ namespace NFCSmartTool
         public bool TagInventory(ConstantsDefine.MANUFACTUR manufacturer,bool multi,int number) 
         {
             bool done = false;
-            byte[] recvBtyeT = new byte[50];
+            byte[] recvBytes = new byte[50];
             if (manufacturer == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
-                if (CR95HFDll_Select(System.Text.Encoding.Default.GetBytes("010D"), recvBtyeT) == 0)
+                if (CR95HFDll_Select(System.Text.Encoding.Default.GetBytes("010D"), recvBytes) == 0)
                 {
-                    if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("260100"), recvBtyeT) == 0)
+                    if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("260100"), recvBytes) == 0)
                     {
-                        if (CheckCr95hfReply(recvBtyeT))
+                        if (CheckCr95hfReply(recvBytes))
                         {
                             // TagID is built from reply characters 8–23 with the byte pairs in
                             // reverse order. Example: "0102030405060708" there gives
                             // "0807060504030201".
                             tagID = "";
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(22, 2);
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(20, 2);
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(18, 2);
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(16, 2);
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(14, 2);
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(12, 2);
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(10, 2);
-                            tagID += Encoding.Default.GetString(recvBtyeT).Substring(8, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(22, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(20, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(18, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(16, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(14, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(12, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(10, 2);
+                            tagID += Encoding.Default.GetString(recvBytes).Substring(8, 2);
                             done = true;
                         }
                     }
@@ -501,7 +501,7 @@ namespace NFCSmartTool
         public bool IsTagSupported(ConstantsDefine.MANUFACTUR manufacturer) 
         {
             bool done = false;
-            byte[] recvBtyeT = new byte[50];
+            byte[] recvBytes = new byte[50];
             byte icRef;
             if (manufacturer == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
@@ -585,7 +585,7 @@ namespace NFCSmartTool
             // tag must unlock; the first failure stops the loop, and an empty TagList returns
             // false.
             bool done = false;
-            byte[] recvBtyeT = new byte[50];
+            byte[] recvBytes = new byte[50];
             byte icRef;
             //Initialize the TagHandler
             FEDM.Core.TagHandler.TH_ISO15693.SystemInfo si;
@@ -599,17 +599,17 @@ namespace NFCSmartTool
                     // second attempt, whatever the cause of the failure.
                     if (icRef == 90 || icRef == 78 || icRef == 94)
                     {
-                        if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B3020113073151"), recvBtyeT) == 0)
+                        if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B3020113073151"), recvBytes) == 0)
                         {
-                            if (CheckCr95hfReply(recvBtyeT))
+                            if (CheckCr95hfReply(recvBytes))
                             {
                                 done = true;
                             }
                             else 
                             {
-                                if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B3020100000000"), recvBtyeT) == 0)
+                                if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B3020100000000"), recvBytes) == 0)
                                 {
-                                    if (CheckCr95hfReply(recvBtyeT))
+                                    if (CheckCr95hfReply(recvBytes))
                                     {
                                         done = true;
                                     }
@@ -619,17 +619,17 @@ namespace NFCSmartTool
                     }
                     else if (icRef == 36||icRef==38)
                     {
-                        if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B302010103000703010501"), recvBtyeT) == 0)
+                        if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B302010103000703010501"), recvBytes) == 0)
                         {
-                            if (CheckCr95hfReply(recvBtyeT))
+                            if (CheckCr95hfReply(recvBytes))
                             {
                                 done = true;
                             }
                             else 
                             {
-                                if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B302010000000000000000"), recvBtyeT) == 0)
+                                if (CR95HFDll_SendReceive(System.Text.Encoding.Default.GetBytes("02B302010000000000000000"), recvBytes) == 0)
                                 {
-                                    if (CheckCr95hfReply(recvBtyeT))
+                                    if (CheckCr95hfReply(recvBytes))
                                     {
                                         done = true;
                                     }
