@@ -112,7 +112,7 @@ namespace NFCSmartTool
 
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // Any exception, including a short reply or bad hex text, makes the call return
                 // false.
@@ -168,7 +168,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -213,7 +213,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -262,7 +262,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -307,7 +307,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -356,7 +356,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -401,7 +401,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -446,7 +446,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -491,7 +491,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -583,7 +583,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -650,7 +650,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -746,7 +746,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -849,7 +849,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -900,7 +900,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -944,7 +944,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -991,7 +991,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -1035,7 +1035,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -1235,7 +1235,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -1312,7 +1312,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -1360,7 +1360,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -1482,7 +1482,7 @@ namespace NFCSmartTool
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 result = false;
             }
@@ -1591,7 +1591,7 @@ namespace NFCSmartTool
                         return false;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return false;
             }

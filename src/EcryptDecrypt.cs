@@ -95,7 +95,7 @@ namespace NFCSmartTool
                 System.Xml.XmlNodeList nodlist = datanode.ChildNodes;
                 for (int i = 0; i < nodlist.Count - 1; i++)
                 {
-                    char[] chArry = nodlist.Item(i).OuterXml.ToString().ToCharArray();
+                    char[] chArry = nodlist.Item(i).OuterXml.ToCharArray();
                     for (int j = 0; j < chArry.Length; j++)
                     {
                         iResult += chArry[j];

@@ -213,7 +213,7 @@ namespace NFCSmartTool
             labResult.Text = "In progress";
             this.Refresh();
 
-            strID = crypto.FindModelID(labName.Text.ToString());
+            strID = crypto.FindModelID(labName.Text);
             if (strID.Equals("NONE"))
             {
                 labResult.Text = "Fail";
@@ -231,7 +231,7 @@ namespace NFCSmartTool
                 xmlDoc.AppendChild(rootEle);
 
                 XmlElement nameEle = xmlDoc.CreateElement("NAME");
-                nameEle.InnerText = labName.Text.ToString();
+                nameEle.InnerText = labName.Text;
                 rootEle.AppendChild(nameEle);
 
                 XmlElement proEle = xmlDoc.CreateElement("PROFESSIONAL");
@@ -239,7 +239,7 @@ namespace NFCSmartTool
                 rootEle.AppendChild(proEle);
 
                 XmlElement current1Ele = xmlDoc.CreateElement("CURRENT1");
-                current1Ele.InnerText = numCurrent.Value.ToString(); ;
+                current1Ele.InnerText = numCurrent.Value.ToString();
                 rootEle.AppendChild(current1Ele);
 
                 // CURRENT2 is always written. Without the two-channel option it repeats CURRENT1,
@@ -247,13 +247,13 @@ namespace NFCSmartTool
                 if (bProfessional)
                 {
                     XmlElement current2Ele = xmlDoc.CreateElement("CURRENT2");
-                    current2Ele.InnerText = numCurrent2.Value.ToString(); ;
+                    current2Ele.InnerText = numCurrent2.Value.ToString();
                     rootEle.AppendChild(current2Ele);
                 }
                 else
                 {
                     XmlElement current2Ele = xmlDoc.CreateElement("CURRENT2");
-                    current2Ele.InnerText = numCurrent.Value.ToString(); ;
+                    current2Ele.InnerText = numCurrent.Value.ToString();
                     rootEle.AppendChild(current2Ele);
                 }
 
@@ -378,7 +378,7 @@ namespace NFCSmartTool
                 int intSum = 0;
                 for (int y = 0; y < xNodes.Count; y++)
                 {
-                    char[] cData = xNodes.Item(y).OuterXml.ToString().ToCharArray();
+                    char[] cData = xNodes.Item(y).OuterXml.ToCharArray();
                     for (int z = 0; z < cData.Length; z++)
                     {
                         intSum = intSum + cData[z];
@@ -1587,7 +1587,7 @@ namespace NFCSmartTool
             btnManual.Enabled = false;
             btnAuto.Enabled = false;
 
-            if (labName.Text.ToString().Equals(""))
+            if (labName.Text.Equals(""))
             {
                 labResult.Text = "Fail";
                 btnManual.Enabled = true;
@@ -1598,7 +1598,7 @@ namespace NFCSmartTool
                 return;
             }
 
-            strID = crypto.FindModelID(labName.Text.ToString());
+            strID = crypto.FindModelID(labName.Text);
             if (strID.Equals("NONE"))
             {
                 labResult.Text = "Fail";
@@ -1747,7 +1747,7 @@ namespace NFCSmartTool
 
             if (!bStart)
             {
-                if (labName.Text.ToString().Equals(""))
+                if (labName.Text.Equals(""))
                 {
                     labResult.Text = "Fail";
                     pictureBox3.Image = Properties.Resources.fail;
@@ -1756,7 +1756,7 @@ namespace NFCSmartTool
                     return;
                 }
 
-                strID = crypto.FindModelID(labName.Text.ToString());
+                strID = crypto.FindModelID(labName.Text);
                 if (strID.Equals("NONE"))
                 {
                     labResult.Text = "Fail";
