@@ -987,7 +987,6 @@ namespace NFCSmartTool
         private bool ShowRead(DriverData data)
         {
             bool isOK = true;
-            EcryptDecrypt crypto = new EcryptDecrypt();
 
             try
             {

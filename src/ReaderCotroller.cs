@@ -501,7 +501,6 @@ namespace NFCSmartTool
         public bool IsTagSupported(ConstantsDefine.MANUFACTUR manufacturer) 
         {
             bool done = false;
-            byte[] recvBytes = new byte[50];
             byte icRef;
             if (manufacturer == ConstantsDefine.MANUFACTUR.VELLANEX_SANF)
             {
